@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TimeManagerScript : MonoBehaviour
+{
+    public Text TimeText;
+  
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Decrements a shared static every frame, so each active instance shortens the timer
+        // again.
+        StaticVariables.targetTime -= Time.deltaTime;
+        string dir = ToHourseMinutesSeconds(StaticVariables.targetTime);
+        TimeText.text = dir;
+    }
+
+    /// <summary>
+    /// Example: 125.7 gives "02:05". Negative time yields a leading minus per field, since nothing
+    /// clamps it.
+    /// </summary>
+    private string ToHourseMinutesSeconds(float seconds)
+    {
+
+        float _seconds = seconds % 60;
+        int dirMinutes = ((int)seconds) / 60;
+        return ToDualDigit(dirMinutes) + ":" + ToDualDigit((int)_seconds);
+    }
+
+    private string ToMinutesSeconds(float seconds)
+    {
+        float _seconds = seconds % 60;
+        int dirMinutes = ((int)seconds) / 60;
+        if (!ToDualDigit((int)_seconds).Equals("00"))
+            return ToDualDigit(dirMinutes) + "Min, " + ToDualDigit((int)_seconds) + "Sec";
+        else return ToDualDigit(dirMinutes)+"Minutes";
+    }
+
+    private string ToDualDigit(int value)
+    {
+        // Pads only below 10, so minutes of 100 or more print three digits.
+        return value < 10 ? "0" + value : string.Empty + value;
+    }
+
+   
+}

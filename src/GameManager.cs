@@ -149,8 +149,6 @@ public class GameManager : MonoBehaviour
         {
             GameObject.FindGameObjectWithTag("Truck").transform.position = LevelPosition[StaticVariables.levelId - 2].transform.position;
             GameObject.FindGameObjectWithTag("Truck").transform.rotation = LevelPosition[StaticVariables.levelId - 2].transform.rotation;
-
-            StaticVariables.TotalTime = StaticVariables.targetTime;
         }
 
         switch (StaticVariables.levelId)
@@ -158,9 +156,6 @@ public class GameManager : MonoBehaviour
             case 1: Levels[StaticVariables.levelId - 1].SetActive(true);
                 StaticVariables.targetTime = 400;
 
-                // Only level 1 sets TotalTime after the timer value. For other levels it is
-                // assigned above, before targetTime is set in this switch.
-                StaticVariables.TotalTime = StaticVariables.targetTime;
                 StaticVariables.TotalPassengerPark = 2;
                 break;
 
@@ -216,6 +211,9 @@ public class GameManager : MonoBehaviour
                 StaticVariables.TotalPassengerPark = 10;
                 break;
         }
+
+        // Every level's TotalTime is the time it starts with, set in the switch above.
+        StaticVariables.TotalTime = StaticVariables.targetTime;
     }
 
     /// <summary>

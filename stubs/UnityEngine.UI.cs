@@ -29,7 +29,7 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         public bool autoBraking = true;
-        public float speed = 3.5f;
+        const float speed = 3.5f;
         public Vector3 destination;
         public float remainingDistance => (destination - transform.position).magnitude;
 

@@ -7,7 +7,6 @@ using Xunit;
 /// <summary>One test a job, played from the scene where a player meets it.</summary>
 public class JobTests : Play
 {
-    static float Coins => PlayerPrefs.GetFloat("Coins");
     static Vector3 Angles(string name) => O(name).transform.rotation.eulerAngles;
 
     [Fact]

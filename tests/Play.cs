@@ -38,6 +38,7 @@ public abstract class Play
     protected static GameObject O(string name) => Engine.objects.First(o => o.name == name);
     protected static T Get<T>(string name) => O(name).GetComponent<T>();
     protected static bool Active(string name) => O(name).activeInHierarchy;
+    protected static float Coins => PlayerPrefs.GetFloat("Coins");
     protected static int Logged(string line) => Engine.log.Count(l => l == line);
 
     /// <summary>Level levelId from its start to the moment the truck has waited 15 s in its parking.</summary>

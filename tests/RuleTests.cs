@@ -6,8 +6,6 @@ using Xunit;
 /// <summary>The rules, branches and error paths that the jobs rest on.</summary>
 public class RuleTests : Play
 {
-    static float Coins => PlayerPrefs.GetFloat("Coins");
-
     /// <summary>Gameplay with the clock run out and the rewarded-ad offer on screen.</summary>
     static void ClockRunOut()
     {

@@ -143,6 +143,7 @@ using UnityEngine.UI;
 					PickParking[StaticVariables.PickAnimalCount].SetActive(true);
 					AnimalsStandingPick[StaticVariables.PickAnimalCount].SetActive(false);
 
+					timer = 3;
 					Invoke("Toggle",3);
 				}
 			}
@@ -176,6 +177,7 @@ using UnityEngine.UI;
 						AnimalsDrop[StaticVariables.DropAnimalCount].SetActive(true);	
 						AnimalDropParking[StaticVariables.DropAnimalCount].SetActive(true);
 			        
+					timer2 = 3;
 					Invoke("ToggleDrop",3);
 
 

@@ -230,7 +230,9 @@ public class JobTests : Play
         Assert.False(Active("PickParking0"));
         Assert.True(Active("PickParking1"));
         Assert.True(Active("ParkedAnimals0"));
-        Do("enter GOAT ParkingCollider", "wait 3.1", "enter GOAT ParkingCollider", "wait 3.1");
+        Do("wait 3", "enter GOAT ParkingCollider", "wait 2.9");
+        Assert.False(Active("ParkedAnimals1"));
+        Do("wait 0.2", "enter GOAT ParkingCollider", "wait 3.1");
         Assert.Equal(3, StaticVariables.PickAnimalCount);
         Assert.False(Active("PickAnimalObjects"));
         Assert.True(Active("ZooParking"));
@@ -248,7 +250,9 @@ public class JobTests : Play
         PlayerPrefs.SetInt("UnlockedLevels", 1);
         PickUp();
         Load();
-        DropAll();
+        Do("enter truck ZooParkingCollider", "wait 15.1", "enter SHEEP LevelFinish", "wait 3.1", "wait 3", "enter SHEEP LevelFinish", "wait 2.9");
+        Assert.False(Active("AnimalFinish1"));
+        Do("wait 0.2", "enter SHEEP LevelFinish", "wait 3.1");
         Assert.True(Active("SuccessScreen"));
         Assert.Equal(0, Time.timeScale);
         var coins = 100 + (400 - StaticVariables.targetTime) * 10 + 2 * 1000;

@@ -52,7 +52,6 @@ public class LevelSelection : MonoBehaviour
             StaticVariables.audioMute = false;
         }
 
-        PlayerPrefs.SetInt("UnlockedLevels", 10);
         unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
 
         // PlayerPrefs.GetInt returns 0 when the key is missing. At least level 1 is always

@@ -95,12 +95,14 @@ public class JobTests : Play
     [Fact]
     public void LevelSelection_ButtonShowsLoadingAndAdThenLoadsGamePlayAfterFourSeconds()
     {
+        PlayerPrefs.SetInt("UnlockedLevels", 2);
         Start("LevelSelection", "wait 0.1");
         for (var i = 0; i < 10; i++)
         {
-            Assert.False(Active("Locks" + i));
-            Assert.True(Get<Button>("LevelButtons" + i).enabled);
+            Assert.Equal(i >= 2, Active("Locks" + i));
+            Assert.Equal(i < 2, Get<Button>("LevelButtons" + i).enabled);
         }
+        Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevels"));
         Do("click LevelSelection.LevelTwo");
         Assert.Equal(2, StaticVariables.levelId);
         Assert.True(Active("loadingIMG"));

@@ -32,6 +32,8 @@ namespace UnityEngine.AI
         const float speed = 3.5f;
         public Vector3 destination;
         public float remainingDistance => (destination - transform.position).magnitude;
+        /// <summary>The path is a straight line, known as soon as the destination is set.</summary>
+        public bool pathPending => false;
 
         void Update()
         {

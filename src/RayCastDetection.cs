@@ -19,8 +19,8 @@ public class RayCastDetection : MonoBehaviour
     }
     private void FixedUpdate()
     {
-        // The ray follows world +Z, not this object's facing, and has no length limit.
-        if (Physics.Raycast(transform.position, Vector3.forward,out hit))
+        // The ray follows this object's facing and has no length limit.
+        if (Physics.Raycast(transform.position, transform.forward,out hit))
         {
             if (hit.collider.gameObject.tag == "Truck")
             {

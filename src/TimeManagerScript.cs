@@ -43,8 +43,9 @@ public class TimeManagerScript : MonoBehaviour
 
     private string ToDualDigit(int value)
     {
-        // Pads only below 10, so minutes of 100 or more print three digits.
-        return value < 10 ? "0" + value : string.Empty + value;
+        // Pads only 0 to 9, so a negative value keeps its minus in front and minutes of 100 or more
+        // print three digits.
+        return value >= 0 && value < 10 ? "0" + value : string.Empty + value;
     }
 
    

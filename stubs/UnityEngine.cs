@@ -97,6 +97,16 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => children[index];
 
+        /// <summary>The facing: world +Z turned by the rotation's pitch and yaw.</summary>
+        public Vector3 forward
+        {
+            get
+            {
+                var (x, y) = (rotation.eulerAngles.x * MathF.PI / 180, rotation.eulerAngles.y * MathF.PI / 180);
+                return new(MathF.Sin(y) * MathF.Cos(x), -MathF.Sin(x), MathF.Cos(y) * MathF.Cos(x));
+            }
+        }
+
         public void LookAt(Transform target)
         {
             var d = target.position - position;
@@ -117,7 +127,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public static Vector3 forward => new(0, 0, 1);
         public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);

@@ -252,7 +252,7 @@ public class JobTests : Play
         PlayerPrefs.SetInt("UnlockedLevels", 1);
         PickUp();
         Load();
-        Do("enter truck ZooParkingCollider", "wait 15.1", "enter SHEEP LevelFinish", "wait 3.1", "wait 3", "enter SHEEP LevelFinish", "wait 2.9");
+        Do("enter truck ZooParkingCollider", "wait 15.1", "enter SHEEP LevelFinish", "wait 6.1", "enter SHEEP LevelFinish", "wait 2.9");
         Assert.False(Active("AnimalFinish1"));
         Do("wait 0.2", "enter SHEEP LevelFinish", "wait 3.1");
         Assert.True(Active("SuccessScreen"));

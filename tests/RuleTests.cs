@@ -31,8 +31,8 @@ public class RuleTests : Play
     [Fact]
     public void LevelButton_AboveUnlockedLevelsDoesNothing()
     {
-        Start("LevelSelection", "wait 0.1");
         PlayerPrefs.SetInt("UnlockedLevels", 2);
+        Start("LevelSelection", "wait 0.1");
         Do("click LevelSelection.LevelThree", "wait 4.1");
         Assert.Equal(10, StaticVariables.levelId);
         Assert.False(Active("loadingIMG"));

@@ -16,8 +16,7 @@ public class TimeManagerScript : MonoBehaviour
         // Decrements a shared static every frame, so each active instance shortens the timer
         // again.
         StaticVariables.targetTime -= Time.deltaTime;
-        string dir = ToHourseMinutesSeconds(StaticVariables.targetTime);
-        TimeText.text = dir;
+        TimeText.text = ToHourseMinutesSeconds(StaticVariables.targetTime);
     }
 
     /// <summary>
@@ -28,24 +27,24 @@ public class TimeManagerScript : MonoBehaviour
     {
 
         float _seconds = seconds % 60;
-        int dirMinutes = ((int)seconds) / 60;
-        return ToDualDigit(dirMinutes) + ":" + ToDualDigit((int)_seconds);
+        int minutes = ((int)seconds) / 60;
+        return ToDualDigit(minutes) + ":" + ToDualDigit((int)_seconds);
     }
 
     private string ToMinutesSeconds(float seconds)
     {
         float _seconds = seconds % 60;
-        int dirMinutes = ((int)seconds) / 60;
+        int minutes = ((int)seconds) / 60;
         if (!ToDualDigit((int)_seconds).Equals("00"))
-            return ToDualDigit(dirMinutes) + "Min, " + ToDualDigit((int)_seconds) + "Sec";
-        else return ToDualDigit(dirMinutes)+"Minutes";
+            return ToDualDigit(minutes) + "Min, " + ToDualDigit((int)_seconds) + "Sec";
+        else return ToDualDigit(minutes)+"Minutes";
     }
 
     private string ToDualDigit(int value)
     {
         // Pads only 0 to 9, so a negative value keeps its minus in front and minutes of 100 or more
         // print three digits.
-        return value >= 0 && value < 10 ? "0" + value : string.Empty + value;
+        return value >= 0 && value < 10 ? "0" + value : value.ToString();
     }
 
    

@@ -11,7 +11,7 @@ public class AdManager : MonoBehaviour {
 	public GameObject videoFail;
 	public GameObject male1Btn,male2Btn,female1Btn,female2Btn;
 
-	float num = 500f;
+	float rewardCoins = 500f;
 
 	void Awake()
 	{
@@ -41,7 +41,7 @@ public class AdManager : MonoBehaviour {
 
 			if(StaticVariables.AutoSelectLevel)
 			{	
-				PlayerPrefs.SetFloat("Coins",PlayerPrefs.GetFloat("Coins")+num);
+				PlayerPrefs.SetFloat("Coins",PlayerPrefs.GetFloat("Coins")+rewardCoins);
 			}else{
 				StaticVariables.targetTime +=25f;
 				GetComponent<GameManager>().GameControlsEnable();

@@ -16,7 +16,7 @@ public class GameManager : MonoBehaviour
     public GameObject[] Levels, Truck, GameControls, LevelPosition;
     public Sprite SoundOn, SoundOff, Tilt, Rightleft, Steering;
 
-    private int val;
+    private int controlMode;
     private AudioSource audio;
     private bool timeCheck = true;
 
@@ -28,7 +28,7 @@ public class GameManager : MonoBehaviour
 
         // MainCamera must carry an AudioSource, or this throws.
         audio = MainCamera.GetComponent<AudioSource>();
-        val = 0;
+        controlMode = 0;
         timeCheck = true;
 
         // AudioListener.pause is global and survives scene loads, so it is cleared here at the
@@ -422,18 +422,19 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// Cycles through three modes, one per press: wheel steering, then accelerometer steering, then
-    /// neither. val starts at 0 in Start, so the first press in a run always picks wheel steering.
+    /// neither. controlMode starts at 0 in Start, so the first press in a run always picks wheel
+    /// steering.
     /// </summary>
     public void changeControl()
     {
-        if(val == 0)
+        if(controlMode == 0)
         {
             ControlBtn.GetComponent<Image>().sprite = Tilt;
             GameObject.FindGameObjectWithTag("Truck").GetComponent<RCCCarControllerV2>().steeringWheelControl = true;
             GameObject.FindGameObjectWithTag("Truck").GetComponent<RCCCarControllerV2>().useAccelerometerForSteer = false;
             StaticVariables.SteerControlActive = true;
         }
-        else if (val == 1)
+        else if (controlMode == 1)
         {
             ControlBtn.GetComponent<Image>().sprite = Rightleft;
             GameObject.FindGameObjectWithTag("Truck").GetComponent<RCCCarControllerV2>().steeringWheelControl = false;
@@ -448,11 +449,11 @@ public class GameManager : MonoBehaviour
             StaticVariables.SteerControlActive = false;
         }
 
-        val++;
+        controlMode++;
 
-        if(val == 3)
+        if(controlMode == 3)
         {
-            val = 0;
+            controlMode = 0;
         }   
     }
 

@@ -119,9 +119,9 @@ public class LevelSelection : MonoBehaviour
     /// </summary>
     public void LevelOne()
     {
-        int unlcked = PlayerPrefs.GetInt("UnlockedLevels");
+        int unlocked = PlayerPrefs.GetInt("UnlockedLevels");
 
-        if (unlcked < 1)
+        if (unlocked < 1)
         {
             return;
         }
@@ -132,9 +132,9 @@ public class LevelSelection : MonoBehaviour
 
     public void LevelTwo()
     {
-        int unlcked = PlayerPrefs.GetInt("UnlockedLevels");
+        int unlocked = PlayerPrefs.GetInt("UnlockedLevels");
 
-        if (unlcked < 2)
+        if (unlocked < 2)
         {
             return;
         }
@@ -146,9 +146,9 @@ public class LevelSelection : MonoBehaviour
 
     public void LevelThree()
     {
-        int unlcked = PlayerPrefs.GetInt("UnlockedLevels");
+        int unlocked = PlayerPrefs.GetInt("UnlockedLevels");
 
-        if (unlcked < 3)
+        if (unlocked < 3)
         {
             return;
         }
@@ -159,9 +159,9 @@ public class LevelSelection : MonoBehaviour
     }
     public void LevelFour()
     {
-        int unlcked = PlayerPrefs.GetInt("UnlockedLevels");
+        int unlocked = PlayerPrefs.GetInt("UnlockedLevels");
 
-        if (unlcked < 4)
+        if (unlocked < 4)
         {
             return;
         }
@@ -173,9 +173,9 @@ public class LevelSelection : MonoBehaviour
 
     public void LevelFive()
     {
-        int unlcked = PlayerPrefs.GetInt("UnlockedLevels");
+        int unlocked = PlayerPrefs.GetInt("UnlockedLevels");
 
-        if (unlcked < 5)
+        if (unlocked < 5)
         {
             return;
         }
@@ -186,9 +186,9 @@ public class LevelSelection : MonoBehaviour
     }
     public void LevelSix()
     {
-        int unlcked = PlayerPrefs.GetInt("UnlockedLevels");
+        int unlocked = PlayerPrefs.GetInt("UnlockedLevels");
 
-        if (unlcked < 6)
+        if (unlocked < 6)
         {
             return;
         }
@@ -200,9 +200,9 @@ public class LevelSelection : MonoBehaviour
 
     public void LevelSeven()
     {
-        int unlcked = PlayerPrefs.GetInt("UnlockedLevels");
+        int unlocked = PlayerPrefs.GetInt("UnlockedLevels");
 
-        if (unlcked < 7)
+        if (unlocked < 7)
         {
             return;
         }
@@ -214,9 +214,9 @@ public class LevelSelection : MonoBehaviour
 
     public void LevelEight()
     {
-        int unlcked = PlayerPrefs.GetInt("UnlockedLevels");
+        int unlocked = PlayerPrefs.GetInt("UnlockedLevels");
 
-        if (unlcked < 8)
+        if (unlocked < 8)
         {
             return;
         }
@@ -227,9 +227,9 @@ public class LevelSelection : MonoBehaviour
     }
     public void LevelNine()
     {
-        int unlcked = PlayerPrefs.GetInt("UnlockedLevels");
+        int unlocked = PlayerPrefs.GetInt("UnlockedLevels");
 
-        if (unlcked < 9)
+        if (unlocked < 9)
         {
             return;
         }
@@ -240,9 +240,9 @@ public class LevelSelection : MonoBehaviour
     }
     public void LevelTen()
     {
-        int unlcked = PlayerPrefs.GetInt("UnlockedLevels");
+        int unlocked = PlayerPrefs.GetInt("UnlockedLevels");
 
-        if (unlcked < 10)
+        if (unlocked < 10)
         {
             return;
         }
